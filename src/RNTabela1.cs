@@ -40,7 +40,7 @@ namespace Altavex.Pxc.Pxcst1xn
             {
                 // Codigo must have content before any database access; otherwise the call fails
                 // with a required-field message naming CODIGO.
-                if ((toTabela1.Codigo.TemConteudo == false))
+                if (!toTabela1.Codigo.TemConteudo)
                 {
                     return Infra.RetornarFalha<int>(new CampoObrigatorioMensagem("CODIGO"));
                 }
@@ -80,7 +80,7 @@ namespace Altavex.Pxc.Pxcst1xn
         {
             try
             {
-                if ((toTabela1.Codigo.TemConteudo == false))
+                if (!toTabela1.Codigo.TemConteudo)
                 {
                     return Infra.RetornarFalha<int>(new CampoObrigatorioMensagem("CODIGO"));
                 }
@@ -112,7 +112,7 @@ namespace Altavex.Pxc.Pxcst1xn
         {
             try
             {
-                if ((toTabela1.Codigo.TemConteudo == false))
+                if (!toTabela1.Codigo.TemConteudo)
                 {
                     return Infra.RetornarFalha<int>(new CampoObrigatorioMensagem("CODIGO"));
                 }
